@@ -21,7 +21,7 @@ public class WWiseSoundManager : SoundManager
 	
 	private void OnDestroy()
 	{
-		AkBankManager.UnloadBank(defaultSoundBank);
+		UnloadBank(defaultSoundBank);
 	}
 
 
@@ -83,7 +83,7 @@ public class WWiseSoundManager : SoundManager
 
 	public void LoadBank(string name)
 	{
-		AkBankManager.LoadBank (name, false, false);
+		AkBankManager.LoadBank (ToscanaTools.GetSoundEvent(name), false, false);
 	}
 
 	/// <summary>

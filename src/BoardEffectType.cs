@@ -1,0 +1,5 @@
+public enum BoardEffectType
+{
+    SpecialDirectionalRow,
+    SpecialDirectionalColumn
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The bomb trigger tile.
+/// </summary>
+public class BombTile : TriggerTile
+{
+}
