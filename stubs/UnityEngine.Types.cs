@@ -125,16 +125,17 @@ namespace UnityEngine
         static Dictionary<string, string> values;
         static string loadedFrom;
 
+        static string FilePath => Path.Combine(Application.persistentDataPath, "playerprefs.json");
+
         static Dictionary<string, string> Values
         {
             get
             {
-                string file = Path.Combine(Application.persistentDataPath, "playerprefs.json");
-                if (loadedFrom != file)
+                if (loadedFrom != FilePath)
                 {
-                    loadedFrom = file;
-                    values = File.Exists(file)
-                        ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(file))
+                    loadedFrom = FilePath;
+                    values = File.Exists(loadedFrom)
+                        ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(loadedFrom))
                         : new Dictionary<string, string>();
                 }
                 return values;
@@ -145,7 +146,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Values[key] = value.ToString();
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out string value) ? value : defaultValue;
         public static void SetString(string key, string value) => Values[key] = value;
-        public static void Save() => File.WriteAllText(loadedFrom ?? Path.Combine(Application.persistentDataPath, "playerprefs.json"), JsonConvert.SerializeObject(Values));
+        public static void Save() => File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values));
     }
 
     public class TextAsset : Object
