@@ -9,7 +9,7 @@ public class BoardCollisionDestroyEffect : BoardEffect
 
     /// <summary>
     /// Claims each destructible, unclaimed tile on the line that is not already destroying,
-    /// destroys them, then releases them. A row is the pieces at the effect's y, a column those at
+    /// destroys each and releases it. A row is the pieces at the effect's y, a column those at
     /// its x.
     /// </summary>
     protected override void Start()
@@ -38,9 +38,6 @@ public class BoardCollisionDestroyEffect : BoardEffect
         foreach (NormalTile tile in hits)
         {
             tile.Destroy();
-        }
-        foreach (NormalTile tile in hits)
-        {
             tile.Release(this);
         }
     }

@@ -71,9 +71,13 @@ public class DestroySecondEffectObjectiveDestroyer : BoardEffect
             for (int col = 0; col < boardData.NumColumns; col++)
             {
                 NormalTile tile = (boardData[row, col] as Match3BoardPiece).Tile as NormalTile;
+                if (tile == null)
+                {
+                    continue;
+                }
                 foreach (DestroyTilesPair target in gameLogic.winConditions.destroyTiles)
                 {
-                    if (tile != null && tile.GetType() == target.type.GetType()
+                    if (tile.GetType() == target.type.GetType()
                         && (target.type.GetType() != typeof(NormalTile) || tile.TileColor == target.type.TileColor))
                     {
                         found.Add(tile);
