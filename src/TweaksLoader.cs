@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class TweaksLoader
@@ -15,9 +16,8 @@ public class TweaksLoader
         TweaksSystem.Instance.Reset();
 
         var tweaksFile = Resources.Load<TextAsset>("Data/Match3 - Toscana - tweaks parameters  - Data");
-        // Splits on '\n' only, so with CRLF line endings the last column keeps a '\r'. A trailing
-        // empty line makes a one-cell row, and indexing its columns throws.
-        var lines = tweaksFile.text.Split('\n');
+        // LF or CRLF line endings; empty lines, such as a trailing one, are dropped.
+        var lines = tweaksFile.text.Split(new[] { "\r\n", "\n" }, System.StringSplitOptions.RemoveEmptyEntries);
         var headerElements = new List<string>(lines[0].Split('\t'));
         var idxTypeColumn = headerElements.IndexOf("Type");
         var idxNameColumn = headerElements.IndexOf("Name");
@@ -31,12 +31,13 @@ public class TweaksLoader
             var tweakValue = lineElements[idxValueColumn];
             if(valueType == "int")
             {
-                // Parsing uses the current culture, and bad text throws and stops the load.
-                TweaksSystem.Instance.intValues[tweakName] = int.Parse(tweakValue);
+                // The sheet writes numbers in the invariant culture, whatever the device's; bad text
+                // throws and stops the load.
+                TweaksSystem.Instance.intValues[tweakName] = int.Parse(tweakValue, CultureInfo.InvariantCulture);
             }
             else if(valueType == "float")
             {
-                TweaksSystem.Instance.floatValues[tweakName] = float.Parse(tweakValue);
+                TweaksSystem.Instance.floatValues[tweakName] = float.Parse(tweakValue, CultureInfo.InvariantCulture);
             }
             else if(valueType == "string")
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using PulseEngine;
@@ -14,9 +15,12 @@ public class ServicesTests
     {
         string sheet = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", "Match3 - Toscana - tweaks parameters  - Data.txt");
         string shipped = File.ReadAllText(sheet);
+        CultureInfo culture = CultureInfo.CurrentCulture;
         try
         {
-            File.WriteAllText(sheet, "Name\tNotes\tValue\tType\nMaxLives\tcap\t6\tint\nSpeed\t\t1.5\tfloat\nTitle\t\tHello\tstring\nDebug\t\t1\tbool");
+            // CRLF endings, a trailing newline and a device locale with a decimal comma.
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            File.WriteAllText(sheet, "Name\tNotes\tValue\tType\r\nMaxLives\tcap\t6\tint\r\nSpeed\t\t1.5\tfloat\r\nTitle\t\tHello\tstring\r\nDebug\t\t1\tbool\r\n");
             TweaksLoader.LoadTweaks();
 
             Assert.Equal(new Dictionary<string, int> { { "MaxLives", 6 } }, TweaksSystem.Instance.intValues);
@@ -25,6 +29,7 @@ public class ServicesTests
         }
         finally
         {
+            CultureInfo.CurrentCulture = culture;
             File.WriteAllText(sheet, shipped);
             TweaksLoader.LoadTweaks();
         }
