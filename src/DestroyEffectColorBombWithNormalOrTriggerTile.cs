@@ -109,7 +109,7 @@ public class DestroyEffectColorBombWithNormalOrTriggerTile : BoardEffect
         if (!combinedWithNormalTile)
         {
             auxCandidates = new List<NormalTile>();
-            Match3BoardRenderer boardRenderer = Match3BoardGameLogic.Instance.boardRenderer as Match3BoardRenderer;
+            Match3BoardRenderer boardRenderer = Match3BoardGameLogic.Instance.boardRenderer;
             foreach (NormalTile target in candidates)
             {
                 AbstractBoardPiece piece = target.BoardPiece;
@@ -189,29 +189,26 @@ public class DestroyEffectColorBombWithNormalOrTriggerTile : BoardEffect
             possibilities.Add(RuleEntry.genericColors[i]);
         }
 
-        HashSet<TileColorType> banned;
-        banned = new HashSet<TileColorType>()
+        HashSet<TileColorType> banned = new HashSet<TileColorType>()
         {
             TileColorType.Count,
             TileColorType.None
         };
 
-        WinDestroyTiles logicWinType = Match3BoardGameLogic.Instance.winConditions as WinDestroyTiles;
+        WinDestroyTiles logicWinType = Match3BoardGameLogic.Instance.winConditions;
         if (logicWinType != null)
         {
             foreach (DestroyTilesPair target in logicWinType.destroyTiles)
             {
                 if (target.type.GetType() == typeof(NormalTile))
                 {
-                    NormalTile normalTileColorTarget = target.type as NormalTile;
-                    banned.Add(normalTileColorTarget.TileColor);
+                    banned.Add(target.type.TileColor);
                 }
             }
         }
 
         possibilities.ExceptWith(banned);
         List<TileColorType> fallColors = new List<TileColorType>(possibilities);
-        TileColorType randomColor = fallColors[UnityEngine.Random.Range(0, fallColors.Count)];
-        return randomColor;
+        return fallColors[UnityEngine.Random.Range(0, fallColors.Count)];
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using System.Linq;
 
 public class DestroyEffectCombineWithBombOrDirectionalTile : DestroySecondEffectObjectiveDestroyer
 {
@@ -20,7 +19,7 @@ public class DestroyEffectCombineWithBombOrDirectionalTile : DestroySecondEffect
         {
             // The collision effect spawns on the first objective tile; an empty objectiveTiles
             // throws here.
-            Instantiate(collisionEffect, objectiveTiles.ToArray()[0].BoardPiece.transform.position + Vector3.forward * -0.3f, Quaternion.identity);
+            Instantiate(collisionEffect, objectiveTiles[0].BoardPiece.transform.position + Vector3.forward * -0.3f, Quaternion.identity);
             Destroy(gameObject);
         }));
     }

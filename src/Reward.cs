@@ -167,7 +167,7 @@ public class Reward
         if (Name == RewardNames.UnlimitedLives)
         {
             int hours = 0;
-            int minutes = (int)Amount / 60;
+            int minutes = Amount / 60;
             if (minutes >= 60)
             {
                 hours = minutes / 60;

@@ -1,4 +1,3 @@
-using System;
 using DG.Tweening;
 using UnityEngine;
 
@@ -13,9 +12,9 @@ public static class SystemInitializer
         TweaksLoader.LoadTweaks();
         SoundManager.Instance.Init();
         // The listener is added a frame later, after startup has finished.
-        ToscanaBlackboard.Instance.DoOnNextFrame(new Action(() =>
+        ToscanaBlackboard.Instance.DoOnNextFrame(() =>
         {
             Analytics.Instance.gameObject.AddComponent<AnalyticsUIEventsListener>();
-        }));
+        });
     }
 }
